@@ -1,0 +1,28 @@
+using System;
+using InspectorToolkit;
+using UnityEngine;
+
+namespace Bowser.Interactables.States
+{
+	[Serializable]
+	[StatePropertyMenu("Animator/Set Bool")]
+	public class AnimatorSetBoolStateProperty : AnimatorStateProperty
+	{
+		public bool value;
+		[AnimatorParameter("animator", AnimatorControllerParameterType.Bool)]
+		public string parameterName;
+
+		public override void Start()
+		{
+			base.Start();
+
+			// The hash is computed once in Start, so Apply must not run before Start.
+			parameterId = Animator.StringToHash(parameterName);
+		}
+
+		public override void Apply(bool initial = false)
+		{
+			animator.SetBool(parameterId, value);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Bowser.Interactables.States
+{
+    // types
+    
+    public interface IInteractionStateChangeListener
+    {
+        // methods
+
+        void OnInteractionStateChanged(bool initial);
+    }
+}
