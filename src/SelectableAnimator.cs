@@ -98,6 +98,11 @@ namespace Bowser.Interactables.States
 			CleanupRoutine();
 			isAnimatingAnyProperty = false;
 
+			foreach (IPropertyAnimation animation in properties)
+			{
+				animation.Stop();
+			}
+
 			properties.Clear();
 			propertiesToRemove.Clear();
 		}
@@ -463,6 +468,7 @@ namespace Bowser.Interactables.States
 		{
 			bool IsAnimating { get; }
 			bool Tick(float now);
+			bool Stop();
 			string ToDebugString();
 		}
 
@@ -546,6 +552,9 @@ namespace Bowser.Interactables.States
 
 			public bool Tick(float now)
 			{
+				// A property snapped or stopped since it started keeps the value it has.
+				if (!animating) return false;
+
 				bool didComplete = false;
 				// Example: starting at 2.0 with a duration of 0.5 and ticking at 2.25 gives
 				// percent 0.5. A percent above 1 is clamped to 1 and ends the animation, so the
