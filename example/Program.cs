@@ -66,7 +66,8 @@ Step("state Toggled", () => states.SetState("Toggled"));
 Step("select", uiButton.OnSelect);
 Step("not interactable", () => uiButton.interactable = false);
 states.OnDestroy();
-Console.WriteLine("destroyed: every state property ended");
+var scaleProperty = (AnimateStateProperty)states.states[0].normal.properties[0];
+Console.WriteLine($"destroyed: the scale property's animator is {(scaleProperty.animator == null ? "dropped" : "kept")}");
 
 StatePropertyList Substate(float scale, Color glow, Color tint, bool pressed, UnityEvent unityEvent) => new StatePropertyList
 {
@@ -85,8 +86,11 @@ void Step(string name, Action input)
     input();
     Print($"{name}, same frame");
     // frames of a 60 Hz player until the 0.1 s animations have ended
-    for (int frame = 0; frame < 8; frame++) Time.NextFrame(1f / 60f);
-    Print($"{name}, 8 frames on");
+    for (int frame = 1; frame <= 8; frame++)
+    {
+        Time.NextFrame(1f / 60f);
+        if (frame == 3 || frame == 8) Print($"{name}, {frame} frames on");
+    }
 }
 
 void Print(string step)
