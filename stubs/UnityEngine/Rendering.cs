@@ -117,10 +117,10 @@ namespace UnityEngine
 
     public enum AnimatorControllerParameterType
     {
-        Float = 1,
-        Int = 3,
-        Bool = 4,
-        Trigger = 9
+        Float,
+        Int,
+        Bool,
+        Trigger
     }
 
     public class Animator : Behaviour
