@@ -19,6 +19,7 @@ namespace Bowser.Interactables.States
 		};
 
 		private InteractableState activeState;
+		private InteractableState appliedState;
 		private InteractableSubstate currentSubState;
 
 		public void Awake()
@@ -95,13 +96,15 @@ namespace Bowser.Interactables.States
 			if (activeState != null)
 			{
 				// The Disabled substate is never left, so effects applied on entering it are not
-				// undone by a Leave call.
+				// undone by a Leave call. After SetState switches states, the substate is left on the
+				// state it was applied on.
 				if (currentSubState != InteractableSubstate.Disabled)
 				{
-					activeState.GetSubstate(currentSubState).Leave();
+					(appliedState ?? activeState).GetSubstate(currentSubState).Leave();
 				}
 
 				activeState.GetSubstate(substate).Apply(initial);
+				appliedState = activeState;
 
 				currentSubState = substate;
 

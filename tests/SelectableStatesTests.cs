@@ -60,8 +60,8 @@ namespace Bowser.Interactables.Tests
         [Fact]
         public void Leaving_a_substate_leaves_its_list_but_Disabled_is_never_left()
         {
-            CountingProperty normal = new CountingProperty(), disabled = new CountingProperty();
-            t.Activate(State("Default", List(normal), disabled: List(disabled)));
+            CountingProperty normal = new CountingProperty(), disabled = new CountingProperty(), otherNormal = new CountingProperty();
+            t.Activate(State("Default", List(normal), disabled: List(disabled)), State("Other", List(otherNormal)));
             int normalLeaves = normal.leaves;
 
             t.button.interactable = false;
@@ -69,6 +69,10 @@ namespace Bowser.Interactables.Tests
 
             Assert.Equal(normalLeaves + 1, normal.leaves);
             Assert.Equal((1, 0), (disabled.applies, disabled.leaves));
+
+            t.states.SetState("Other");
+            Assert.Equal(normalLeaves + 2, normal.leaves);
+            Assert.Equal((1, 0), (otherNormal.applies, otherNormal.leaves));
         }
 
         [Fact]
