@@ -264,9 +264,9 @@ namespace Bowser.Interactables.States
 			}
 		}
 
-		private class ColorRendererAnimationProperty : MaterialPropertyAnimation<Color>
+		private class ColorMaterialPropertyAnimation : MaterialPropertyAnimation<Color>
 		{
-			public ColorRendererAnimationProperty(Action<MaterialProperty<Color>> setValue, Func<MaterialProperty<Color>> getValue) : base(setValue, getValue)
+			public ColorMaterialPropertyAnimation(Action<MaterialProperty<Color>> setValue, Func<MaterialProperty<Color>> getValue) : base(setValue, getValue)
 			{
 			}
 
@@ -358,7 +358,7 @@ namespace Bowser.Interactables.States
 			// NotImplementedException below.
 			if (typeof(T) == typeof(Color))
 			{
-				MaterialPropertyAnimation<Color> colorProp = new ColorRendererAnimationProperty(
+				MaterialPropertyAnimation<Color> colorProp = new ColorMaterialPropertyAnimation(
 					value =>
 					{
 						// The block is read back from the renderer before setting, so values
