@@ -14,9 +14,9 @@ namespace Bowser.Interactables.Tests
     // types
 
     /// <summary>
-    /// One test a job, J1 to J15 of the scope, through a button joined as the start joins it.
+    /// The button and each kind of state property, tested through a button joined as the start joins it.
     /// </summary>
-    public class JobTests
+    public class ButtonTests
     {
         // fields
 
@@ -28,14 +28,14 @@ namespace Bowser.Interactables.Tests
         // tests
 
         [Fact]
-        public void J1_activation_starts_every_state_and_applies_the_first_normal_list_initially()
+        public void Activation_starts_every_state_and_applies_the_first_normal_list_initially()
         {
-            int otherId = Shader.PropertyToID("_J1");
+            int otherId = Shader.PropertyToID("_Level");
             t.Activate(
                 State("Default", List(
                     new AnimateScaleStateProperty { animator = t.animator, scale = new Vector3(2f, 2f, 2f) },
                     new GraphicTintColorStateProperty { graphic = t.image, color = Red, duration = 0.5f })),
-                State("Other", List(new RendererSetFloatStateProperty { renderer = t.renderer, propertyName = "_J1", value = 4f })));
+                State("Other", List(new RendererSetFloatStateProperty { renderer = t.renderer, propertyName = "_Level", value = 4f })));
 
             Assert.True(t.states.IsStateActive("Default"));
             Assert.True(t.states.IsSubStateActive(InteractableSubstate.Normal));
@@ -49,7 +49,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J2_selection_states_apply_their_substate_lists()
+        public void Selection_states_apply_their_substate_lists()
         {
             StatePropertyList SetColor(float r) => List(new GraphicSetColorStateProperty { graphic = t.image, color = new Color(r, 0f, 0f, 1f) });
             var highlighted = SetColor(0.2f);
@@ -76,7 +76,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J3_a_named_state_reapplies_the_current_substate_and_logs()
+        public void A_named_state_reapplies_the_current_substate_and_logs()
         {
             StatePropertyList SetColor(Color color) => List(new GraphicSetColorStateProperty { graphic = t.image, color = color });
             t.states.debugStateChanges = true;
@@ -104,12 +104,12 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J4_destroying_ends_every_property_so_a_later_apply_throws()
+        public void Destroying_ends_every_property_so_a_later_apply_throws()
         {
             var animator = t.gameObject.AddComponent<Animator>();
             var scale = new AnimateScaleStateProperty { animator = t.animator };
-            var setBool = new AnimatorSetBoolStateProperty { animator = animator, parameterName = "J4" };
-            var setColor = new RendererSetColorStateProperty { renderer = t.renderer, propertyName = "_J4" };
+            var setBool = new AnimatorSetBoolStateProperty { animator = animator, parameterName = "Open" };
+            var setColor = new RendererSetColorStateProperty { renderer = t.renderer, propertyName = "_Color" };
             t.Activate(State("Default", List(scale, setBool, setColor)));
 
             t.states.OnDestroy();
@@ -120,7 +120,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J5_transform_values_ease_to_their_targets_frame_by_frame()
+        public void Transform_values_ease_to_their_targets_frame_by_frame()
         {
             t.Activate(State("Default", highlighted: List(
                 new AnimatePositionStateProperty { animator = t.animator, position = new Vector3(1f, 2f, 3f) },
@@ -141,19 +141,19 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J6_material_values_ease_through_the_property_block_and_keep_other_values()
+        public void Material_values_ease_through_the_property_block_and_keep_other_values()
         {
-            int colorId = Shader.PropertyToID("_J6Color"), floatId = Shader.PropertyToID("_J6Float");
-            int vectorId = Shader.PropertyToID("_J6Vector"), otherId = Shader.PropertyToID("_J6Other");
+            int colorId = Shader.PropertyToID("_Color"), floatId = Shader.PropertyToID("_Float");
+            int vectorId = Shader.PropertyToID("_Vector"), otherId = Shader.PropertyToID("_Other");
             t.renderer.sharedMaterial.SetColor(colorId, new Color(0f, 0f, 0f, 1f));
             t.renderer.sharedMaterial.SetFloat(floatId, 1f);
             var block = new MaterialPropertyBlock();
             block.SetFloat(otherId, 5f);
             t.renderer.SetPropertyBlock(block);
             t.Activate(State("Default", highlighted: List(
-                new AnimateMaterialColorStateProperty { animator = t.animator, propertyName = "_J6Color", color = Color.white },
-                new AnimateMaterialFloatStateProperty { animator = t.animator, propertyName = "_J6Float", value = 3f },
-                new AnimateMaterialVectorStateProperty { animator = t.animator, propertyName = "_J6Vector", value = new Vector4(2f, 2f, 2f, 2f) })));
+                new AnimateMaterialColorStateProperty { animator = t.animator, propertyName = "_Color", color = Color.white },
+                new AnimateMaterialFloatStateProperty { animator = t.animator, propertyName = "_Float", value = 3f },
+                new AnimateMaterialVectorStateProperty { animator = t.animator, propertyName = "_Vector", value = new Vector4(2f, 2f, 2f, 2f) })));
 
             t.button.OnPointerEnter();
             Frames(3);
@@ -171,7 +171,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J7_sine_out_runs_ahead_of_linear_and_a_custom_curve_may_overshoot()
+        public void Sine_out_runs_ahead_of_linear_and_a_custom_curve_may_overshoot()
         {
             t.Activate(State("Default", highlighted: List(
                 new AnimatePositionStateProperty { animator = t.animator, position = new Vector3(1f, 0f, 0f) },
@@ -189,7 +189,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J8_animator_parameters_are_set_by_their_hashed_names()
+        public void Animator_parameters_are_set_by_their_hashed_names()
         {
             var animator = t.gameObject.AddComponent<Animator>();
             t.Activate(State("Default", highlighted: List(
@@ -207,7 +207,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J9_behaviours_objects_and_canvas_groups_take_their_values()
+        public void Behaviours_objects_and_canvas_groups_take_their_values()
         {
             var group = t.gameObject.AddComponent<CanvasGroup>();
             var other = new GameObject("Other");
@@ -226,7 +226,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J10_graphics_take_colours_cross_fades_and_sprites()
+        public void Graphics_take_colours_cross_fades_and_sprites()
         {
             var text = t.gameObject.AddComponent<TMP_Text>();
             Sprite own = new Sprite(), hover = new Sprite();
@@ -253,17 +253,17 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J11_renderer_values_go_through_its_block_and_keep_the_others()
+        public void Renderer_values_go_through_its_block_and_keep_the_others()
         {
-            int colorId = Shader.PropertyToID("_J11Color"), floatId = Shader.PropertyToID("_J11Float");
-            int otherId = Shader.PropertyToID("_J11Other");
+            int colorId = Shader.PropertyToID("_Color"), floatId = Shader.PropertyToID("_Float");
+            int otherId = Shader.PropertyToID("_Other");
             var block = new MaterialPropertyBlock();
             block.SetFloat(otherId, 5f);
             t.renderer.SetPropertyBlock(block);
             var material = new Material();
             t.Activate(State("Default", highlighted: List(
-                new RendererSetColorStateProperty { renderer = t.renderer, propertyName = "_J11Color", color = Red },
-                new RendererSetFloatStateProperty { renderer = t.renderer, propertyName = "_J11Float", value = 0.5f },
+                new RendererSetColorStateProperty { renderer = t.renderer, propertyName = "_Color", color = Red },
+                new RendererSetFloatStateProperty { renderer = t.renderer, propertyName = "_Float", value = 0.5f },
                 new RendererSetMaterialStateProperty { renderer = t.renderer, material = material })));
 
             t.button.OnPointerEnter();
@@ -276,7 +276,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J12_sprite_renderers_take_colour_and_sprite()
+        public void Sprite_renderers_take_colour_and_sprite()
         {
             var spriteRenderer = t.gameObject.AddComponent<SpriteRenderer>();
             var sprite = new Sprite();
@@ -291,7 +291,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J13_particles_play_and_set_emission_through_the_module()
+        public void Particles_play_and_set_emission_through_the_module()
         {
             var particles = t.gameObject.AddComponent<ParticleSystem>();
             t.Activate(State("Default", highlighted: List(
@@ -305,7 +305,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J14_unity_events_run_on_every_apply_and_a_null_one_is_skipped()
+        public void Unity_events_run_on_every_apply_and_a_null_one_is_skipped()
         {
             int calls = 0;
             var unityEvent = new UnityEvent();
@@ -320,7 +320,7 @@ namespace Bowser.Interactables.Tests
         }
 
         [Fact]
-        public void J15_text_vertex_gradient_is_toggled()
+        public void Text_vertex_gradient_is_toggled()
         {
             var text = t.gameObject.AddComponent<TMP_Text>();
             t.Activate(State("Default", highlighted: List(new TextToggleVertexGradientStateProperty { text = text, isActive = true })));
