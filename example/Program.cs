@@ -39,7 +39,7 @@ states.states = new List<InteractableState>
     new InteractableState
     {
         name = "Default",
-        normal = Substate(1f, new Color(0f, 0f, 0f, 1f), new Color(1f, 1f, 1f, 1f), false, null),
+        normal = Substate(1f, new Color(0f, 0f, 0f, 1f), Color.white, false, null),
         highlighted = Substate(1.1f, new Color(0.2f, 0.2f, 0.8f, 1f), new Color(0.9f, 0.9f, 1f, 1f), false, null),
         clicked = Substate(0.9f, new Color(0.4f, 0.4f, 1f, 1f), new Color(0.7f, 0.7f, 1f, 1f), true, onClick),
         disabled = Substate(1f, new Color(0f, 0f, 0f, 1f), new Color(0.5f, 0.5f, 0.5f, 0.5f), false, null)
